@@ -14,5 +14,19 @@ internal static class AppContext
     /// The settings file sits next to the program: it keeps the program's path and swaps in another
     /// extension.
     /// </summary>
-    public static string configFilePath = Path.ChangeExtension(Assembly.GetExecutingAssembly().GetName().CodeBase, StringTable.LookupString(1819448737));
+    public static string configFilePath = Path.ChangeExtension(Assembly.GetExecutingAssembly().Location, StringTable.LookupString(1819448737));
+}
+
+internal static class Program
+{
+    [STAThread]
+    static void Main()
+    {
+        AppContext.settings = new PDASpeaker.Config(AppContext.configFilePath);
+        // The tray host comes first, so the icon is in the tray before the main window shows.
+        if (AppContext.settings.TrayIcon)
+            AppContext.settingsForm = new TrayHostForm();
+        AppContext.mainForm = new MainForm();
+        Application.Run(AppContext.mainForm);
+    }
 }

@@ -289,6 +289,7 @@ public sealed class SettingsForm : Form
         // EndEdit pushes any pending control edits into the bound Config before it is written.
         configBindingSource.EndEdit();
         (configBindingSource.Current as Config).SaveTo(AppContext.configFilePath);
+        DialogResult = DialogResult.OK;
         Close();
     }
 
@@ -301,9 +302,8 @@ public sealed class SettingsForm : Form
 
     private void checkBoxSigSMSCall_CheckStateChanged(object sender, EventArgs e)
     {
-        // This enables the volume bar from the caller box, which is hidden, not from the SMS box
-        // that raised the event.
-        trackBarVolume.Enabled = checkBoxSayCaller.Checked;
+        // The volume bar is enabled while the SMS box that raised the event is checked.
+        trackBarVolume.Enabled = checkBoxSigSMSCall.Checked;
     }
 
     private void checkBoxSayCaller_Click(object sender, EventArgs e)

@@ -34,5 +34,29 @@ internal sealed partial class SoundPlayer
         public SoundKind soundKind;
     }
     private SoundFileInfo _SND_INFO = new SoundFileInfo();
+
+    /// <summary>
+    /// Which sound event the shell's sound settings are read or written for.
+    /// </summary>
+    private enum SoundScope
+    {
+        All,
+        RingLine1,
+        RingLine2,
+        KnownCallerLine1,
+        RoamingLine1,
+        RingVoip
+    }
+
+    /// <summary>
+    /// How the event sounds: a sound, a sound file, vibration or nothing.
+    /// </summary>
+    private enum SoundKind
+    {
+        On,
+        File,
+        Vibrate,
+        None
+    }
     #endregion P/Invoke
 }

@@ -47,4 +47,27 @@ internal sealed class SpeechEngine
     public SpeechEngine()
     {
     }
+
+    /// <summary>
+    /// Speaks the text. With ChangeSystemVolume the wave-out volume is set from Volume (0..5 of
+    /// full scale, both channels) for the speech and the kept volume is set back after it.
+    /// </summary>
+    public void Say(string text)
+    {
+        bool changeVolume = AppContext.settings.ChangeSystemVolume;
+        uint keptVolume = 0;
+        if (changeVolume)
+        {
+            waveOutGetVolume(IntPtr.Zero, ref keptVolume);
+            uint channel = (uint)(0xFFFF * AppContext.settings.Volume / 5);
+            waveOutSetVolume(IntPtr.Zero, channel << 16 | channel);
+        }
+
+        Init_TTS();
+        Say_TTS_W(text);
+        DeInit_TTS();
+
+        if (changeVolume)
+            waveOutSetVolume(IntPtr.Zero, keptVolume);
+    }
 }

@@ -20,4 +20,31 @@ internal sealed partial class TrayHostForm : Form
         MinimizeBox = false;
         Activated += new System.EventHandler(TrayHostForm_Activated);
     }
+
+    #region Events Handlers
+    private void tray_LeftClick(object sender, System.EventArgs e)
+    {
+        // With ShowOnDblClick a single click is not enough: only a double click shows the window.
+        if (AppContext.settings.ShowOnDblClick && !trayIcon.IsDoubleClicked)
+            return;
+        AppContext.mainForm.Show();
+        AppContext.mainForm.Activate();
+    }
+
+    private void tray_RightClick(object sender, System.EventArgs e)
+    {
+        // The tray menu belongs to the main form; under Mono a ContextMenu needs a visible owner.
+        MainForm owner = AppContext.mainForm;
+        owner.Show();
+        owner.contextMenuTrayIcon.Show(owner, owner.PointToClient(Control.MousePosition));
+    }
+
+    private void TrayHostForm_Activated(object sender, System.EventArgs e)
+    {
+        // The host form never stays on screen: activation passes on to the main window.
+        Hide();
+        AppContext.mainForm.Show();
+        AppContext.mainForm.Activate();
+    }
+    #endregion
 }

@@ -56,8 +56,9 @@ public sealed partial class TrayIcon : Component
         pIcon = ExtractIconEx(Assembly.GetCallingAssembly().GetName().CodeBase, 0x00, 0, ref pIcon, 0x01);
         BitConverter.GetBytes((int)pIcon).CopyTo(_data, 0x14);
 
-        // UINT uFlags = NIF_ICON;
-        BitConverter.GetBytes(0x00000002u).CopyTo(_data,  0x0C);
+        // UINT uFlags = NIF_MESSAGE | NIF_ICON; without NIF_MESSAGE the shell sends no
+        // uCallbackMessage, so no tray click would arrive.
+        BitConverter.GetBytes(0x00000003u).CopyTo(_data,  0x0C);
 
         // UINT uCallbackMessage;
         BitConverter.GetBytes(78).CopyTo(_data,  0x10);

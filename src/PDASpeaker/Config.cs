@@ -42,6 +42,17 @@ namespace PDASpeaker
         private bool sayRing = true;
         #endregion
 
+        #region Features tab properties
+        private bool saySMSActive;
+        private bool sayCaller = true;
+        private bool sayConnection = true;
+        private bool sayMissedCalls;
+        private bool sayCallerInfinite;
+        private bool sayCallerWait = true;
+        private bool sayPhone = true;
+        private bool sayBattery = true;
+        #endregion
+
         #region Properties
         public string Text
         {
@@ -219,6 +230,102 @@ namespace PDASpeaker
                         active = newActive;
                         PropChanged(StringTable.LookupString(1819447810));
                     }
+                }
+            }
+        }
+        public bool SaySMSActive
+        {
+            get { return saySMSActive; }
+            set
+            {
+                if (!(saySMSActive.Equals(value)))
+                {
+                    saySMSActive = value;
+                    PropChanged("SaySMSActive");
+                }
+            }
+        }
+        public bool SayCaller
+        {
+            get { return sayCaller; }
+            set
+            {
+                if (!(sayCaller.Equals(value)))
+                {
+                    sayCaller = value;
+                    PropChanged("SayCaller");
+                }
+            }
+        }
+        public bool SayConnection
+        {
+            get { return sayConnection; }
+            set
+            {
+                if (!(sayConnection.Equals(value)))
+                {
+                    sayConnection = value;
+                    PropChanged("SayConnection");
+                }
+            }
+        }
+        public bool SayMissedCalls
+        {
+            get { return sayMissedCalls; }
+            set
+            {
+                if (!(sayMissedCalls.Equals(value)))
+                {
+                    sayMissedCalls = value;
+                    PropChanged("SayMissedCalls");
+                }
+            }
+        }
+        public bool SayCallerInfinite
+        {
+            get { return sayCallerInfinite; }
+            set
+            {
+                if (!(sayCallerInfinite.Equals(value)))
+                {
+                    sayCallerInfinite = value;
+                    PropChanged("SayCallerInfinite");
+                }
+            }
+        }
+        public bool SayCallerWait
+        {
+            get { return sayCallerWait; }
+            set
+            {
+                if (!(sayCallerWait.Equals(value)))
+                {
+                    sayCallerWait = value;
+                    PropChanged("SayCallerWait");
+                }
+            }
+        }
+        public bool SayPhone
+        {
+            get { return sayPhone; }
+            set
+            {
+                if (!(sayPhone.Equals(value)))
+                {
+                    sayPhone = value;
+                    PropChanged("SayPhone");
+                }
+            }
+        }
+        public bool SayBattery
+        {
+            get { return sayBattery; }
+            set
+            {
+                if (!(sayBattery.Equals(value)))
+                {
+                    sayBattery = value;
+                    PropChanged("SayBattery");
                 }
             }
         }
