@@ -97,6 +97,21 @@ internal sealed class ProgramRun : IDisposable
         throw new TimeoutException(typeof(T).Name + " did not show");
     }
 
+    /// <summary>
+    /// Clicks a menu item of a modal form that closes it, and waits until the handler that opened
+    /// it is done: that handler disposes the form last.
+    /// </summary>
+    public void Close(Form form, string menuItem)
+    {
+        Click(form, menuItem);
+        for (int i = 0; !form.IsDisposed; i++)
+        {
+            if (i == 500)
+                throw new TimeoutException(form.GetType().Name + " did not close");
+            Thread.Sleep(20);
+        }
+    }
+
     public bool Ended(int milliseconds)
     {
         return _thread.Join(milliseconds);
