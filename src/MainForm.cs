@@ -103,7 +103,7 @@ public sealed partial class MainForm : Form
     /// </summary>
     private static string AutorunShortcut
     {
-        get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Startup), Path.GetFileNameWithoutExtension(AppContext.configFilePath) + ".lnk"); }
+        get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Startup), Path.GetFileNameWithoutExtension(Assembly.GetExecutingAssembly().Location) + ".lnk"); }
     }
 
     #region Events Handlers

@@ -76,10 +76,15 @@ public class SpeakingTests
             Assert.False(new PDASpeaker.Config(AppContext.configFilePath).Active);
             run.Ui(() => MessageInterceptor.ReceiveSms("+70000000004", "после стопа"));
 
+            // Started again, the program listens once, not twice.
+            run.Click("menuItemStart");
+            run.Ui(() => MessageInterceptor.ReceiveSms("+70000000005", "снова"));
+
             string[] spoken = run.Spoken;
-            Assert.Equal(2, spoken.Length);
+            Assert.Equal(3, spoken.Length);
             Assert.Contains("после старта", spoken[0]);
             Assert.Contains("+70000000003", spoken[1]);
+            Assert.Contains("снова", spoken[2]);
         }
     }
 }

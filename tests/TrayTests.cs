@@ -9,12 +9,14 @@ using Xunit;
 public class TrayTests
 {
     /// <summary>
-    /// What the shell does on a tap of the icon: it posts message 78 to the window named in the
-    /// icon's data. The step after it runs once they are handled.
+    /// What the shell does on a tap of the icon: with NIF_MESSAGE in uFlags, it posts message 78 to
+    /// the window named in the icon's data. The step after it runs once they are handled.
     /// </summary>
     static void Tap(ProgramRun run, params int[] mouseMessages)
     {
-        IntPtr hWnd = new IntPtr(BitConverter.ToInt32(ProgramRun.Field<byte[]>(AppContext.settingsForm.trayIcon, "_data"), 0x04));
+        byte[] data = ProgramRun.Field<byte[]>(AppContext.settingsForm.trayIcon, "_data");
+        Assert.True((BitConverter.ToUInt32(data, 0x0C) & 0x01) != 0, "without NIF_MESSAGE the shell sends no tap");
+        IntPtr hWnd = new IntPtr(BitConverter.ToInt32(data, 0x04));
         foreach (int mouseMessage in mouseMessages)
         {
             Microsoft.WindowsCE.Forms.Message m = Microsoft.WindowsCE.Forms.Message.Create(hWnd, 78, IntPtr.Zero, new IntPtr(mouseMessage));
