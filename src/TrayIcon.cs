@@ -77,6 +77,8 @@ public sealed partial class TrayIcon : Component
         // The icon is hidden before base disposal so it does not stay in the tray after its
         // message window is gone.
         IsVisible = false;
+        if (disposing)
+            _messageWindow.Dispose();
         base.Dispose(disposing);
     }
     #endregion

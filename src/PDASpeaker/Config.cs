@@ -359,9 +359,10 @@ namespace PDASpeaker
             try
             {
                  XmlSerializer s = new XmlSerializer(typeof(Config));
-                 TextWriter w = new StreamWriter(FileName);
-                 s.Serialize(w, this);
-                 w.Close();
+                 using (TextWriter w = new StreamWriter(FileName))
+                 {
+                     s.Serialize(w, this);
+                 }
             }
             catch
             {
@@ -379,12 +380,12 @@ namespace PDASpeaker
             XmlSerializer s = new XmlSerializer(typeof(Config));
             // FileShare.ReadWrite lets the file be read even while another handle has it open for
             // writing.
-            FileStream fs = new FileStream(FileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
-            Config c1 = (Config)s.Deserialize(fs);
+            using (FileStream fs = new FileStream(FileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
+            {
+                Config c1 = (Config)s.Deserialize(fs);
 
-            LoadFrom(c1);
-
-            fs.Close();
+                LoadFrom(c1);
+            }
 
             return this;
         }

@@ -24,7 +24,7 @@ namespace Microsoft.WindowsCE.Forms
         }
     }
 
-    public class MessageWindow
+    public class MessageWindow : IDisposable
     {
         static int _lastHwnd;
         static readonly Dictionary<IntPtr, MessageWindow> _windows = new Dictionary<IntPtr, MessageWindow>();
@@ -39,6 +39,17 @@ namespace Microsoft.WindowsCE.Forms
         }
 
         public IntPtr Hwnd { get; private set; }
+
+        /// <summary>
+        /// Destroys the window: its handle no longer receives messages.
+        /// </summary>
+        public void Dispose()
+        {
+            lock (_windows)
+            {
+                _windows.Remove(Hwnd);
+            }
+        }
 
         protected virtual void WndProc(ref Message m)
         {
