@@ -188,8 +188,8 @@ public sealed partial class MainForm : Form
     private void menuItemExit_Click(object sender, EventArgs e)
     {
         // The tray icon is removed before the program ends.
-        if (AppContext.settingsForm != null)
-            AppContext.settingsForm.trayIcon.IsVisible = false;
+        if (AppContext.trayHostForm != null)
+            AppContext.trayHostForm.trayIcon.IsVisible = false;
         Application.Exit();
     }
     #endregion

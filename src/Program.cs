@@ -8,7 +8,7 @@ internal static class AppContext
     public static PDASpeaker.Config settings;
 
     public static MainForm mainForm;
-    public static TrayHostForm settingsForm;
+    public static TrayHostForm trayHostForm;
 
     /// <summary>
     /// The settings file sits next to the program: it keeps the program's path and swaps in another
@@ -25,7 +25,7 @@ internal static class Program
         AppContext.settings = new PDASpeaker.Config(AppContext.configFilePath);
         // The tray host comes first, so the icon is in the tray before the main window shows.
         if (AppContext.settings.TrayIcon)
-            AppContext.settingsForm = new TrayHostForm();
+            AppContext.trayHostForm = new TrayHostForm();
         AppContext.mainForm = new MainForm();
         Application.Run(AppContext.mainForm);
     }

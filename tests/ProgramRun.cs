@@ -30,7 +30,7 @@ internal sealed class ProgramRun : IDisposable
             settings.SaveTo(AppContext.configFilePath);
         File.Delete(SpeechFile);
         AppContext.mainForm = null;
-        AppContext.settingsForm = null;
+        AppContext.trayHostForm = null;
 
         _thread = new Thread(() => typeof(Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null));
         _thread.SetApartmentState(ApartmentState.STA);

@@ -26,7 +26,7 @@ public class StartAndExitTests
     {
         using (ProgramRun run = new ProgramRun(new PDASpeaker.Config { TrayIcon = true }))
         {
-            TrayIcon icon = AppContext.settingsForm.trayIcon;
+            TrayIcon icon = AppContext.trayHostForm.trayIcon;
             Assert.True(icon.IsVisible);
             run.Click("menuItemIconExit");
             Assert.True(run.Ended(10000));

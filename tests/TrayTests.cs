@@ -14,7 +14,7 @@ public class TrayTests
     /// </summary>
     static void Tap(ProgramRun run, params int[] mouseMessages)
     {
-        byte[] data = ProgramRun.Field<byte[]>(AppContext.settingsForm.trayIcon, "_data");
+        byte[] data = ProgramRun.Field<byte[]>(AppContext.trayHostForm.trayIcon, "_data");
         Assert.True((BitConverter.ToUInt32(data, 0x0C) & 0x01) != 0, "without NIF_MESSAGE the shell sends no tap");
         IntPtr hWnd = new IntPtr(BitConverter.ToInt32(data, 0x04));
         foreach (int mouseMessage in mouseMessages)
@@ -38,7 +38,7 @@ public class TrayTests
     {
         using (ProgramRun run = new ProgramRun(new PDASpeaker.Config { TrayIcon = true }))
         {
-            Assert.True(AppContext.settingsForm.trayIcon.IsVisible);
+            Assert.True(AppContext.trayHostForm.trayIcon.IsVisible);
             Func<bool> shown = () => run.Ui(() => run.Form.Visible);
 
             // ShowOnDblClick: a single tap is not enough, a double tap is.
@@ -70,10 +70,10 @@ public class TrayTests
             run.Ui(() => run.Form.Hide());
             run.Ui(() =>
             {
-                AppContext.settingsForm.Show();
-                typeof(Form).GetMethod("OnActivated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(AppContext.settingsForm, new object[] { EventArgs.Empty });
+                AppContext.trayHostForm.Show();
+                typeof(Form).GetMethod("OnActivated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(AppContext.trayHostForm, new object[] { EventArgs.Empty });
             });
-            Assert.False(run.Ui(() => AppContext.settingsForm.Visible));
+            Assert.False(run.Ui(() => AppContext.trayHostForm.Visible));
             Assert.True(shown());
         }
     }
