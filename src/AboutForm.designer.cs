@@ -6,9 +6,9 @@ public sealed partial class AboutForm : Form
     private System.ComponentModel.IContainer components;
     private MainMenu mainMenu1;
 
-    private Label labelz3;
-    private Label labelz6;
-    private MenuItem menuItemSave;
+    private Label labelExamples;
+    private Label labelEngine;
+    private MenuItem menuItemOK;
     private TextBox textBoxMessage;
     private Label labelCallerType1;
     private TextBox textBoxPhone;
@@ -33,28 +33,28 @@ public sealed partial class AboutForm : Form
     private void InitializeComponent()
     {
         this.mainMenu1 = new MainMenu();
-        this.menuItemSave = new MenuItem();
+        this.menuItemOK = new MenuItem();
         this.labelName1 = new Label();
         this.labelName2 = new Label();
         this.labelName3 = new Label();
         this.labelName4 = new Label();
-        this.labelz3 = new Label();
+        this.labelExamples = new Label();
         this.labelCallerType0 = new Label();
         this.textBoxPhone = new TextBox();
         this.labelCallerType1 = new Label();
         this.textBoxMessage = new TextBox();
-        this.labelz6 = new Label();
+        this.labelEngine = new Label();
         this.linkLabelText = new LinkLabel();
         this.SuspendLayout();
         // 
         // mainMenu1
         // 
-        this.mainMenu1.MenuItems.Add(this.menuItemSave);
+        this.mainMenu1.MenuItems.Add(this.menuItemOK);
         // 
-        // menuItemSave
+        // menuItemOK
         // 
-        this.menuItemSave.Text = "OK";
-        this.menuItemSave.Click += new System.EventHandler(this.menuItemSave_Click);
+        this.menuItemOK.Text = "OK";
+        this.menuItemOK.Click += new System.EventHandler(this.menuItemOK_Click);
         // 
         // labelName1
         // 
@@ -85,12 +85,12 @@ public sealed partial class AboutForm : Form
         this.labelName4.Size = new System.Drawing.Size(226, 20);
         this.labelName4.Text = "и номера звонящих.";
         // 
-        // labelz3
+        // labelExamples
         // 
-        this.labelz3.Location = new System.Drawing.Point(7, 100);
-        this.labelz3.Name = "labelz3";
-        this.labelz3.Size = new System.Drawing.Size(226, 20);
-        this.labelz3.Text = "Так звучат объявления:";
+        this.labelExamples.Location = new System.Drawing.Point(7, 100);
+        this.labelExamples.Name = "labelExamples";
+        this.labelExamples.Size = new System.Drawing.Size(226, 20);
+        this.labelExamples.Text = "Так звучат объявления:";
         // 
         // labelCallerType0
         // 
@@ -122,12 +122,12 @@ public sealed partial class AboutForm : Form
         this.textBoxMessage.Size = new System.Drawing.Size(153, 21);
         this.textBoxMessage.Text = "SMS от <отправитель>. <текст>";
         // 
-        // labelz6
+        // labelEngine
         // 
-        this.labelz6.Location = new System.Drawing.Point(7, 183);
-        this.labelz6.Name = "labelz6";
-        this.labelz6.Size = new System.Drawing.Size(90, 20);
-        this.labelz6.Text = "Синтез речи:";
+        this.labelEngine.Location = new System.Drawing.Point(7, 183);
+        this.labelEngine.Name = "labelEngine";
+        this.labelEngine.Size = new System.Drawing.Size(90, 20);
+        this.labelEngine.Text = "Синтез речи:";
         // 
         // linkLabelText
         // 
@@ -146,12 +146,12 @@ public sealed partial class AboutForm : Form
         this.Controls.Add(this.labelName2);
         this.Controls.Add(this.labelName3);
         this.Controls.Add(this.labelName4);
-        this.Controls.Add(this.labelz3);
+        this.Controls.Add(this.labelExamples);
         this.Controls.Add(this.labelCallerType0);
         this.Controls.Add(this.textBoxPhone);
         this.Controls.Add(this.labelCallerType1);
         this.Controls.Add(this.textBoxMessage);
-        this.Controls.Add(this.labelz6);
+        this.Controls.Add(this.labelEngine);
         this.Controls.Add(this.linkLabelText);
         this.Menu = this.mainMenu1;
         this.Name = "AboutForm";
@@ -162,7 +162,7 @@ public sealed partial class AboutForm : Form
 
     #endregion
 
-    private void menuItemSave_Click(object sender, System.EventArgs e)
+    private void menuItemOK_Click(object sender, System.EventArgs e)
     {
         Close();
     }

@@ -97,7 +97,7 @@ public sealed class SettingsForm : Form
         // menuItemCancel
         // 
         this.menuItemCancel.Text = "Отмена";
-        this.menuItemCancel.Click += new EventHandler(this.menuItemExit_Click);
+        this.menuItemCancel.Click += new EventHandler(this.menuItemCancel_Click);
         // 
         // tabControl
         // 
@@ -293,7 +293,7 @@ public sealed class SettingsForm : Form
         Close();
     }
 
-    private void menuItemExit_Click(object sender, EventArgs e)
+    private void menuItemCancel_Click(object sender, EventArgs e)
     {
         // Cancel only closes the form; nothing is saved.
         DialogResult = DialogResult.Cancel;

@@ -87,7 +87,7 @@ public class SettingsAndAboutTests
         {
             AboutForm form = run.Open<AboutForm>("menuItemAbout");
             Assert.True(run.Ui(() => ProgramRun.Field<TextBox>(form, "textBoxPhone").ReadOnly));
-            run.Close(form, "menuItemSave");
+            run.Close(form, "menuItemOK");
         }
     }
 }
