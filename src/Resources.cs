@@ -2,12 +2,12 @@ using System.Globalization;
 using System.Resources;
 
 [System.Diagnostics.DebuggerNonUserCode]
-internal sealed class Resources2
+internal sealed class Resources
 {
     private static ResourceManager resourceMan;
     private static CultureInfo resourceCulture;
 
-    internal Resources2()
+    internal Resources()
     {
     }
 
@@ -16,8 +16,7 @@ internal sealed class Resources2
         // Created once on first use and reused afterwards. The check is not locked.
         if (object.ReferenceEquals(resourceMan, null))
         {
-            ResourceManager temp = new ResourceManager(StringTable.LookupString(1819447687), typeof(Resources2).Assembly);
-            resourceMan = temp;
+            resourceMan = new ResourceManager(StringTable.LookupString(1819447687), typeof(Resources).Assembly);
         }
         return resourceMan;
     }
